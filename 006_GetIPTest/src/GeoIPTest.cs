@@ -19,7 +19,7 @@ namespace GetIPTest
         [Test]
         public void GetCityTest()
         {
-            var cityName = GeoIP.GetCity(IpAddress, CityReturn.Name);
+            var cityName = GeoIP.GetCity(IpAddress, CityReturn.CityName);
             // Coordinates come back as strings, so the asserts compare exact text: "33.0095"
             // differs from "33.00950".
             var latitude = GeoIP.GetCity(IpAddress, CityReturn.Latitude);
@@ -43,8 +43,8 @@ namespace GetIPTest
         [Test]
         public void GetCountryTest()
         {
-            var countryCode = GeoIP.GetCountry(IpAddress, CountryReturn.Code);
-            var countryName = GeoIP.GetCountry(IpAddress, CountryReturn.Name);
+            var countryCode = GeoIP.GetCountry(IpAddress, CountryReturn.CountryCode);
+            var countryName = GeoIP.GetCountry(IpAddress, CountryReturn.CountryName);
             Console.WriteLine("countryCode=" + countryCode);
             Assert.AreEqual("US", countryCode);
             Console.WriteLine("countryName=" + countryName);
