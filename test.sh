@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 dotnet build Projects.slnx
 export MONO_EVENTLOG_TYPE="local:$PWD/.eventlog"
 rm -rf .eventlog
-mono stubs/bin/Debug/net48/Stubs.exe --geoip 18081 > stubs/bin/stubs.log 2>&1 &
+mono stubs/bin/Debug/net48/Stubs.exe --geoip 18081 --sql 14330 > stubs/bin/stubs.log 2>&1 &
 stubs=$!
 trap 'kill $stubs' EXIT
 for i in $(seq 100); do grep -q ready stubs/bin/stubs.log && break; sleep 0.1; done

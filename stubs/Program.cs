@@ -1,6 +1,6 @@
 // The stand-in program for this project's outside servers, which can't be reached here. Each
 // stand-in is in a file of its own and listens on 127.0.0.1 only, on the port its option gives:
-//   mono Stubs.exe --geoip PORT
+//   mono Stubs.exe --geoip PORT --sql PORT
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -19,6 +19,9 @@ namespace Stubs
                 {
                     case "--geoip":
                         Listen(port, client => Http.Serve(client, GeoIPChecker.Answer));
+                        break;
+                    case "--sql":
+                        Listen(port, SqlServer.Serve);
                         break;
                     default:
                         throw new ArgumentException("unknown option " + args[i]);
