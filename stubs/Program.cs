@@ -1,6 +1,6 @@
 // The stand-in program for this project's outside servers, which can't be reached here. Each
 // stand-in is in a file of its own and listens on 127.0.0.1 only, on the port its option gives:
-//   mono Stubs.exe --geoip PORT --sql PORT
+//   mono Stubs.exe --geoip PORT --sql PORT --sites PORT
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -22,6 +22,9 @@ namespace Stubs
                         break;
                     case "--sql":
                         Listen(port, SqlServer.Serve);
+                        break;
+                    case "--sites":
+                        Listen(port, client => Http.Serve(client, AddressSites.Answer));
                         break;
                     default:
                         throw new ArgumentException("unknown option " + args[i]);
