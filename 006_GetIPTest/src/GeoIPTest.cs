@@ -50,5 +50,12 @@ namespace GetIPTest
             Console.WriteLine("countryName=" + countryName);
             Assert.AreEqual("United States", countryName);
         }
+
+        [Test]
+        public void ArgumentErrorTest()
+        {
+            Assert.Throws<ArgumentException>(() => GeoIP.GetCity("", CityReturn.CityName));
+            Assert.Throws<ArgumentOutOfRangeException>(() => GeoIP.GetCountry(IpAddress, (CountryReturn)9));
+        }
     }
 }
