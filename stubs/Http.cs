@@ -37,11 +37,9 @@ namespace Stubs
             }
 
             byte[] body = new byte[headers.TryGetValue("Content-Length", out String length) ? Int32.Parse(length) : 0];
-            for (Int32 read = 0; read < body.Length; )
+            if (!Program.ReadFully(stream, body))
             {
-                Int32 n = stream.Read(body, read, body.Length - read);
-                if (n == 0) throw new EndOfStreamException();
-                read += n;
+                throw new EndOfStreamException();
             }
 
             HttpRequest request = new HttpRequest

@@ -2,6 +2,7 @@
 // stand-in is in a file of its own and listens on 127.0.0.1 only, on the port its option gives:
 //   mono Stubs.exe --geoip PORT --sql PORT --sites PORT
 using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -65,6 +66,25 @@ namespace Stubs
                     }) { IsBackground = true }.Start();
                 }
             }) { IsBackground = true }.Start();
+        }
+
+        /// <summary>
+        /// Fills the buffer from the stream; false when the stream ends first.
+        /// </summary>
+        internal static Boolean ReadFully(Stream stream, byte[] buffer)
+        {
+            for (Int32 read = 0; read < buffer.Length; )
+            {
+                Int32 n = stream.Read(buffer, read, buffer.Length - read);
+                if (n == 0)
+                {
+                    return false;
+                }
+
+                read += n;
+            }
+
+            return true;
         }
     }
 }

@@ -181,14 +181,14 @@ namespace Stubs
             type = 0;
             do
             {
-                if (!ReadFully(stream, header))
+                if (!Program.ReadFully(stream, header))
                 {
                     return null;
                 }
 
                 type = header[0];
                 byte[] payload = new byte[((header[2] << 8) | header[3]) - 8];
-                if (!ReadFully(stream, payload))
+                if (!Program.ReadFully(stream, payload))
                 {
                     return null;
                 }
@@ -198,22 +198,6 @@ namespace Stubs
             while ((header[1] & 0x01) == 0);
 
             return message.ToArray();
-        }
-
-        private static Boolean ReadFully(Stream stream, byte[] buffer)
-        {
-            for (Int32 read = 0; read < buffer.Length; )
-            {
-                Int32 n = stream.Read(buffer, read, buffer.Length - read);
-                if (n == 0)
-                {
-                    return false;
-                }
-
-                read += n;
-            }
-
-            return true;
         }
     }
 }
