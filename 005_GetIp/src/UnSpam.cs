@@ -50,32 +50,34 @@ namespace GetIp
 			{
 				throw new ArgumentException("ipAddress");
 			}
-			GeoIPCheckerSoapClient geoIPCheckerSoapClient = new GeoIPCheckerSoapClient();
-			CityReturn cityReturn = returnWhat;
-			if (cityReturn == CityReturn.CityName)
+			using (GeoIPCheckerSoapClient geoIPCheckerSoapClient = new GeoIPCheckerSoapClient())
 			{
-				result = geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "CityName");
+				CityReturn cityReturn = returnWhat;
+				if (cityReturn == CityReturn.CityName)
+				{
+					result = geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "CityName");
+					return result;
+				}
+				if (cityReturn == CityReturn.Latitude)
+				{
+					result = geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "Latitude");
+					return result;
+				}
+				if (cityReturn == CityReturn.Longitude)
+				{
+					result = geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "Longitude");
+					return result;
+				}
+				if (cityReturn != CityReturn.ZipCode)
+				{
+					throw new ArgumentOutOfRangeException("returnWhat");
+				}
+				else
+				{
+					result = geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "ZipCode");
+				}
 				return result;
 			}
-			if (cityReturn == CityReturn.Latitude)
-			{
-				result = geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "Latitude");
-				return result;
-			}
-			if (cityReturn == CityReturn.Longitude)
-			{
-				result = geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "Longitude");
-				return result;
-			}
-			if (cityReturn != CityReturn.ZipCode)
-			{
-				throw new ArgumentOutOfRangeException("returnWhat");
-			}
-			else
-			{
-				result = geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "ZipCode");
-			}
-			return result;
 		}
 
 		public static string GetCountry(string ipAddress, CountryReturn returnWhat)
@@ -98,19 +100,21 @@ namespace GetIp
 			{
 				throw new ArgumentException("ipAddress");
 			}
-			GeoIPCheckerSoapClient geoIPCheckerSoapClient = new GeoIPCheckerSoapClient();
-			CountryReturn countryReturn = returnWhat;
-			if (countryReturn == CountryReturn.CountryCode)
+			using (GeoIPCheckerSoapClient geoIPCheckerSoapClient = new GeoIPCheckerSoapClient())
 			{
-				result = geoIPCheckerSoapClient.GetCountry(email, password, ipAddress, "CountryCode");
+				CountryReturn countryReturn = returnWhat;
+				if (countryReturn == CountryReturn.CountryCode)
+				{
+					result = geoIPCheckerSoapClient.GetCountry(email, password, ipAddress, "CountryCode");
+					return result;
+				}
+				if (countryReturn != CountryReturn.CountryName)
+				{
+					throw new ArgumentOutOfRangeException("returnWhat");
+				}
+				result = geoIPCheckerSoapClient.GetCountry(email, password, ipAddress, "CountryName");
 				return result;
 			}
-			if (countryReturn != CountryReturn.CountryName)
-			{
-				throw new ArgumentOutOfRangeException("returnWhat");
-			}
-			result = geoIPCheckerSoapClient.GetCountry(email, password, ipAddress, "CountryName");
-			return result;
 		}
 	}
 }
