@@ -37,7 +37,6 @@ namespace GetIp
 
 		public static string GetCity(string email, string password, string ipAddress, CityReturn returnWhat)
 		{
-			string result;
 			if (string.IsNullOrEmpty(email))
 			{
 				throw new ArgumentException("email");
@@ -52,31 +51,23 @@ namespace GetIp
 			}
 			using (GeoIPCheckerSoapClient geoIPCheckerSoapClient = new GeoIPCheckerSoapClient())
 			{
-				CityReturn cityReturn = returnWhat;
-				if (cityReturn == CityReturn.CityName)
+				if (returnWhat == CityReturn.CityName)
 				{
-					result = geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "CityName");
-					return result;
+					return geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "CityName");
 				}
-				if (cityReturn == CityReturn.Latitude)
+				if (returnWhat == CityReturn.Latitude)
 				{
-					result = geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "Latitude");
-					return result;
+					return geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "Latitude");
 				}
-				if (cityReturn == CityReturn.Longitude)
+				if (returnWhat == CityReturn.Longitude)
 				{
-					result = geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "Longitude");
-					return result;
+					return geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "Longitude");
 				}
-				if (cityReturn != CityReturn.ZipCode)
+				if (returnWhat != CityReturn.ZipCode)
 				{
 					throw new ArgumentOutOfRangeException("returnWhat");
 				}
-				else
-				{
-					result = geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "ZipCode");
-				}
-				return result;
+				return geoIPCheckerSoapClient.GetCity(email, password, ipAddress, "ZipCode");
 			}
 		}
 
@@ -87,7 +78,6 @@ namespace GetIp
 
 		public static string GetCountry(string email, string password, string ipAddress, CountryReturn returnWhat)
 		{
-			string result;
 			if (string.IsNullOrEmpty(email))
 			{
 				throw new ArgumentException("email");
@@ -102,18 +92,15 @@ namespace GetIp
 			}
 			using (GeoIPCheckerSoapClient geoIPCheckerSoapClient = new GeoIPCheckerSoapClient())
 			{
-				CountryReturn countryReturn = returnWhat;
-				if (countryReturn == CountryReturn.CountryCode)
+				if (returnWhat == CountryReturn.CountryCode)
 				{
-					result = geoIPCheckerSoapClient.GetCountry(email, password, ipAddress, "CountryCode");
-					return result;
+					return geoIPCheckerSoapClient.GetCountry(email, password, ipAddress, "CountryCode");
 				}
-				if (countryReturn != CountryReturn.CountryName)
+				if (returnWhat != CountryReturn.CountryName)
 				{
 					throw new ArgumentOutOfRangeException("returnWhat");
 				}
-				result = geoIPCheckerSoapClient.GetCountry(email, password, ipAddress, "CountryName");
-				return result;
+				return geoIPCheckerSoapClient.GetCountry(email, password, ipAddress, "CountryName");
 			}
 		}
 	}
