@@ -10,4 +10,5 @@ mono stubs/bin/Debug/net48/Stubs.exe --geoip 18081 --sql 14330 > stubs/bin/stubs
 stubs=$!
 trap 'kill $stubs' EXIT
 for i in $(seq 100); do grep -q ready stubs/bin/stubs.log && break; sleep 0.1; done
-dotnet test Projects.slnx --no-build
+# One test project at a time: CommonMyIpTest and ProgramsTest both write to the DEMOLOG source.
+dotnet test Projects.slnx --no-build -m:1
